@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CreditsBack : MonoBehaviour {
+
+	public string nextScene;
+	void Update (){
+		if (Input.GetKeyDown (KeyCode.Alpha7)) {
+			Application.LoadLevel (nextScene);
+		}
+	}
+}
