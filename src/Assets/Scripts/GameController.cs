@@ -58,6 +58,8 @@ public class GameController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		allThePlayers = GameObject.FindGameObjectsWithTag("Player");
+		System.Array.Sort(allThePlayers, (a, b) => a.GetComponent<Character>().player.CompareTo(b.GetComponent<Character>().player));
 		bigRedButtonReference = (GameObject.FindGameObjectWithTag("BRB")).GetComponent<BigRedButton>();
 		finalScoreReference = GameObject.FindGameObjectWithTag ("FinalScore").GetComponent<FinalScore>();
 		foreach (GameObject player in allThePlayers) {
