@@ -11,6 +11,7 @@ public class CharacterSelection : MonoBehaviour {
 	void Start () {
 		initialPosition = new Vector3(0f, 0f, 0f);
 		ObjectPoolExtensions.CreatePool(characterPrefab, 4);
+		PlayerPrefs.SetInt("actualLevel", Application.loadedLevel);
 	}
 	
 	void Update () {
@@ -22,11 +23,11 @@ public class CharacterSelection : MonoBehaviour {
 			ObjectPoolExtensions.Spawn(characterPrefab, initialPosition).GetComponent<Character>().player = PlayerNumber.PLAYER2;
 			playerTwo = true;
 		} 
-		if (Input.GetKey(KeyCode.I) && !playerThree) {
+		if (Input.GetKey(KeyCode.Keypad8) && !playerThree) {
 			ObjectPoolExtensions.Spawn(characterPrefab, initialPosition).GetComponent<Character>().player = PlayerNumber.PLAYER3;
 			playerThree = true;
 		} 
-		if (Input.GetKey(KeyCode.Keypad8) && !playerFour) {
+		if (Input.GetKey(KeyCode.I) && !playerFour) {
 			ObjectPoolExtensions.Spawn(characterPrefab, initialPosition).GetComponent<Character>().player = PlayerNumber.PLAYER4;
 			playerFour = true;
 		} 
