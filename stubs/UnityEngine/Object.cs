@@ -88,10 +88,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		internal bool active = true, inScene, kept, dying;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;
