@@ -65,14 +65,15 @@ namespace UnityEngine
 			foreach (Rigidbody2D body in Engine.Objects.Select(go => go.GetComponent<Rigidbody2D>()).Where(b => b != null))
 				body.transform.position = body.transform.position + (Vector3)(body.velocity * Time.deltaTime);
 			List<Collider2D> colliders = Colliders();
+			bool[] moving = colliders.Select(c => c.rigidbody2D != null).ToArray();
 			var now = new HashSet<Tuple<Collider2D, Collider2D>>();
 			for (int i = 0; i < colliders.Count; i++) {
 				Collider2D a = colliders[i];
-				if (a.rigidbody2D == null)
+				if (!moving[i])
 					continue;
 				for (int j = 0; j < colliders.Count; j++) {
 					Collider2D b = colliders[j];
-					if (a.gameObject != b.gameObject && (b.rigidbody2D == null || i < j) && a.Meets(b.transform.position + (Vector3)(-b.extent / 2), b.transform.position + (Vector3)(b.extent / 2)))
+					if (a.gameObject != b.gameObject && (!moving[j] || i < j) && a.Meets(b.transform.position + (Vector3)(-b.extent / 2), b.transform.position + (Vector3)(b.extent / 2)))
 						now.Add(Tuple.Create(a, b));
 				}
 			}
