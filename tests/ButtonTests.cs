@@ -18,11 +18,13 @@ public class ButtonTests
 		Game.Run(10.02f);
 		Assert.True(wheel.enabled);
 		Game.Run(1f);
-		Assert.Equal("Change Arena", wheel.text);
+		Assert.Equal("Crazy Boulder", wheel.text);
 		Game.Run(0.02f, KeyCode.Alpha7);
 		Assert.Single(Game.All<Boulder>());
+		Game.Run(0.6f);
+		Assert.Equal("Crazy Boulder", wheel.text);
 		Assert.Equal(new[] { "IconBoulder" }, Shown());
-		Game.Run(3f);
+		Game.Run(2.4f);
 		Assert.False(wheel.enabled);
 		Assert.Empty(Shown());
 	}

@@ -209,7 +209,12 @@ namespace UnityEngine
 	{
 		public void StartCoroutine(string methodName)
 		{
-			StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null));
+			Engine.Run(this, (IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null), methodName);
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			Engine.StopCoroutine(this, methodName);
 		}
 
 		public void StartCoroutine(IEnumerator routine)

@@ -110,6 +110,7 @@ public class BigRedButton : MonoBehaviour {
 			audio.PlayOneShot(buttonActivationSound);
 		}
 		canBePressed = false;
+		StopCoroutine("ChangeChoice");
 		counterAlone = 0;
 		StartCoroutine ("WaitForPression");
 		Debug.LogError ("Bottone Premuto!");
@@ -120,27 +121,27 @@ public class BigRedButton : MonoBehaviour {
 	
 	public void setTextOfWheel(int number) {
 		switch (number) {
-			case 0:
+			case 4:
 				fortuneWheelReference.text = "Thunderstorm";
 				deactivateIcons();
 				iconThunder.GetComponent<Image>().enabled = true;
 				break;
-			case 1:
+			case 0:
 				fortuneWheelReference.text = "Swap All";
 				deactivateIcons();
 				iconSwap.GetComponent<Image>().enabled = true;
 				break;
-			case 2:
+			case 1:
 				fortuneWheelReference.text = "Change Arena";
 				deactivateIcons();
 				iconChange.GetComponent<Image>().enabled = true;
 				break;
-			case 3:
+			case 2:
 				fortuneWheelReference.text = "Crazy Boulder";
 				deactivateIcons();
 				iconBoulder.GetComponent<Image>().enabled = true;
 				break;
-			case 4:
+			case 3:
 				fortuneWheelReference.text = "Flip Screen";
 				deactivateIcons();
 				iconFlip.GetComponent<Image>().enabled = true;
