@@ -11,6 +11,7 @@ public class HazardTests
 		Game.Run(0.1f);
 		Hole hole = Game.Tile(3, 2).GetComponent<Hole>();
 		hole.ActivateHole();
+		Game.Tile(3, 1).GetComponent<Hole>().ActivateHole();
 		Assert.False(hole.renderer.enabled);
 		Game.Run(0.3f, KeyCode.D);
 		Assert.True(Game.Player(1).IsDead());
@@ -35,6 +36,9 @@ public class HazardTests
 		boulder.transform.position = new Vector3(0, 10);
 		Game.Run(0.02f);
 		Assert.NotEqual(flying, boulder.rigidbody2D.velocity);
+		boulder.transform.position = Game.Player(2).transform.position;
+		Game.Run(0.02f);
+		Assert.True(Game.Player(2).IsDead());
 		Game.Run(10f);
 		Assert.True(boulder == null);
 	}

@@ -57,6 +57,9 @@ public class MatchTests
 		Character red = Game.Player(1);
 		Assert.True(red.IsDead());
 		Assert.Equal(100, red.transform.position.x);
+		BigRedButton button = Object.FindObjectOfType<BigRedButton>();
+		button.currentChoice = 4;
+		button.callEffect();
 		Game.Run(5.1f);
 		Assert.False(red.IsDead());
 		Assert.Equal(Scenes.platforms[0].x, red.transform.position.x);

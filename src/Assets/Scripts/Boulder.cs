@@ -23,7 +23,7 @@ public class Boulder : MonoBehaviour {
     
 	void OnCollisionEnter2D(Collision2D other) {
 		audio.PlayOneShot (boulderSound);
-        if(other.gameObject.tag == "Player") {
+        if(other.gameObject.tag == "Player" && !other.gameObject.GetComponent<Character>().IsDead()) {
             gamecontrollerReference.playerDeadRespawn(other.gameObject.GetComponent<Character>().player);
         }
         if (other.gameObject.tag == "BoulderBorder")

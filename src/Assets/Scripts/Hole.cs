@@ -25,7 +25,7 @@ public class Hole : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D(Collider2D other){
-		if (other.gameObject.tag == "Player" && hole) {
+		if (other.gameObject.tag == "Player" && hole && !other.gameObject.GetComponent<Character>().IsDead()) {
 			audio.PlayOneShot(fallSound);
 			controllerReference.playerDeadRespawn(other.gameObject.GetComponent<Character>().player);
 		}

@@ -48,7 +48,7 @@ public class Thunder : MonoBehaviour {
 
 			Collider2D[] col = Physics2D.OverlapAreaAll (new Vector2 (transform.position.x - 1, transform.position.y + 1), new Vector2 (transform.position.x + 1, transform.position.y - 1));
 			foreach (Collider2D hit in col) {
-				if (hit.gameObject.tag == "Player") {
+				if (hit.gameObject.tag == "Player" && !hit.gameObject.GetComponent<Character>().IsDead()) {
 					gamecontrollerReference.playerDeadRespawn(hit.gameObject.GetComponent<Character>().player);
 				}
 				if (hit.gameObject.tag == "Ground") {
