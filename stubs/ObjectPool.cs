@@ -58,7 +58,7 @@ public static class ObjectPoolExtensions
 		pooled[prefab].Add(go);
 	}
 
-	public static List<GameObject> GetSpawned(GameObject prefab)
+	public static List<GameObject> GetSpawned(this GameObject prefab)
 	{
 		List<GameObject> list = spawned.ContainsKey(prefab) ? spawned[prefab] : new List<GameObject>();
 		list.RemoveAll(obj => obj == null);

@@ -10,32 +10,32 @@ public class CharacterSelection : MonoBehaviour {
 	
 	void Start () {
 		initialPosition = new Vector3(0f, 0f, 0f);
-		ObjectPoolExtensions.CreatePool(characterPrefab, 4);
+		characterPrefab.CreatePool(4);
 		PlayerPrefs.SetInt("actualLevel", Application.loadedLevel);
 	}
 	
 	void Update () {
 		if (Input.GetKey(KeyCode.W) && !playerOne) {
-			ObjectPoolExtensions.Spawn(characterPrefab, initialPosition).GetComponent<Character>().player = PlayerNumber.PLAYER1;
+			characterPrefab.Spawn(initialPosition).GetComponent<Character>().player = PlayerNumber.PLAYER1;
 			playerOne = true;
 		} 
 		if (Input.GetKey(KeyCode.UpArrow) && !playerTwo) {
-			ObjectPoolExtensions.Spawn(characterPrefab, initialPosition).GetComponent<Character>().player = PlayerNumber.PLAYER2;
+			characterPrefab.Spawn(initialPosition).GetComponent<Character>().player = PlayerNumber.PLAYER2;
 			playerTwo = true;
 		} 
 		if (Input.GetKey(KeyCode.Keypad8) && !playerThree) {
-			ObjectPoolExtensions.Spawn(characterPrefab, initialPosition).GetComponent<Character>().player = PlayerNumber.PLAYER3;
+			characterPrefab.Spawn(initialPosition).GetComponent<Character>().player = PlayerNumber.PLAYER3;
 			playerThree = true;
 		} 
 		if (Input.GetKey(KeyCode.I) && !playerFour) {
-			ObjectPoolExtensions.Spawn(characterPrefab, initialPosition).GetComponent<Character>().player = PlayerNumber.PLAYER4;
+			characterPrefab.Spawn(initialPosition).GetComponent<Character>().player = PlayerNumber.PLAYER4;
 			playerFour = true;
 		} 
 
 	}
 	
 	public void dontDestroy() {
-		List<GameObject> charactersToNotDestroy = ObjectPoolExtensions.GetSpawned(characterPrefab);
+		List<GameObject> charactersToNotDestroy = characterPrefab.GetSpawned();
 		foreach (GameObject gameObject in charactersToNotDestroy) {
         	DontDestroyOnLoad(gameObject);
     	}
